@@ -164,7 +164,7 @@ namespace CYNOTEC.Controls.NorbeRix
             int pinX4 = pinX3 - (horOffset + pinSide);
             // Fits 20 pins plus 21 equal gaps in the height minus 16 (8 top and 8 bottom margin);
             // integer division drops the remainder at the bottom.
-            int verOffset = (int)((rect.Height - 16 - this._pinNumRowMax * pinSide) / (this._pinNumRowMax + 1));
+            int verOffset = (rect.Height - 16 - this._pinNumRowMax * pinSide) / (this._pinNumRowMax + 1);
             
             int pinY1 = rect.Y + verOffset + 8+4; // 8:margin top and bottom, 4:screw 
             // The half-step offset staggers the 19-pin columns between the rows of the 20-pin
@@ -323,10 +323,10 @@ namespace CYNOTEC.Controls.NorbeRix
         {
             XGraphicsPath graphicsPath = new XGraphicsPath();
             // Same D outline as on screen, with a 15-unit inset on the left corners.
-            graphicsPath.AddArc(rect.X, rect.Y + 15.0, (double)this._cornerRadius, (double)this._cornerRadius, 180.0, 75.0);
-            graphicsPath.AddArc( rect.X + rect.Width - (double)this._cornerRadius, rect.Y, (double)this._cornerRadius, (double)this._cornerRadius, 255.0, 105.0);
-            graphicsPath.AddArc(rect.X + rect.Width - (double)this._cornerRadius, rect.Y + rect.Height - (double)this._cornerRadius, (double)this._cornerRadius, (double)this._cornerRadius, 0.0, 105.0);
-            graphicsPath.AddArc(rect.X, rect.Y + rect.Height - 15.0 - (double)this._cornerRadius , (double)this._cornerRadius, (double)this._cornerRadius, 105.0, 75.0);
+            graphicsPath.AddArc(rect.X, rect.Y + 15.0, this._cornerRadius, this._cornerRadius, 180.0, 75.0);
+            graphicsPath.AddArc( rect.X + rect.Width - this._cornerRadius, rect.Y, this._cornerRadius, this._cornerRadius, 255.0, 105.0);
+            graphicsPath.AddArc(rect.X + rect.Width - this._cornerRadius, rect.Y + rect.Height - this._cornerRadius, this._cornerRadius, this._cornerRadius, 0.0, 105.0);
+            graphicsPath.AddArc(rect.X, rect.Y + rect.Height - 15.0 - this._cornerRadius , this._cornerRadius, this._cornerRadius, 105.0, 75.0);
             graphicsPath.CloseFigure();
             xGraphics.DrawPath(XPens.Blue, XBrushes.MintCream, graphicsPath);
         }

@@ -333,16 +333,16 @@ namespace CYNOTEC.Controls.NorbeRix
 
         private void DrawPdfScrews(XGraphics xGraphics, XRect rect)
         {
-            XRect rect2 = new XRect()
+            XRect screwRectangle = new XRect()
             {
                 Width = 24.0,
                 Height = 24.0,
                 X = rect.X + (rect.Width - 24.0) / 2.0,
                 Y = rect.Y + 15.0
             };
-            new XScrew(xGraphics, rect2).DrawScrew();
-            rect2.Y = rect.Bottom - 15.0 - 24.0;
-            new XScrew(xGraphics, rect2).DrawScrew();
+            new XScrew(xGraphics, screwRectangle).DrawScrew();
+            screwRectangle.Y = rect.Bottom - 15.0 - 24.0;
+            new XScrew(xGraphics, screwRectangle).DrawScrew();
         }
 
         /// <summary>

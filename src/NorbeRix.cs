@@ -146,7 +146,7 @@ namespace CYNOTEC.Controls.NorbeRix
         private void SetPinsLocation(ref Rectangle rect)
         {
             // Locations are computed on the first paint only; later resizes keep the first layout.
-            if (this._locationInitialized == true)
+            if (this._locationInitialized)
             {
                 return;
             }
